@@ -1,0 +1,38 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Button_Siren : MonoBehaviour {
+	
+	public static int siren;
+	
+	public Button_Siren () {
+	
+	}
+	
+	public void Start () {
+		
+		// Resets to off on every start, so the saved preference is not applied here.
+		siren = 0;
+		
+		if (siren == 1) {
+			GetComponent<AudioSource>().Play ();
+		}
+		else {
+			GetComponent<AudioSource>().Stop ();
+		}
+	}
+	
+	public void Siren () {
+		if (siren == 0) {
+			siren = 1;
+			GetComponent<AudioSource>().Play ();
+		}
+		else {
+			siren = 0;
+			GetComponent<AudioSource>().Stop ();
+		}
+		
+		// Saves the new state under the key "siren".
+		PlayerPrefs.SetInt ("siren", siren);
+	}
+}
