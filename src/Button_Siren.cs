@@ -11,8 +11,7 @@ public class Button_Siren : MonoBehaviour {
 	
 	public void Start () {
 		
-		// Resets to off on every start, so the saved preference is not applied here.
-		siren = 0;
+		siren = PlayerPrefs.GetInt ("siren");
 		
 		if (siren == 1) {
 			GetComponent<AudioSource>().Play ();
