@@ -42,6 +42,7 @@ public class AudioClip : Object { }
 public class AudioSource : Component {
 	public float pitch = 1;
 	public bool isPlaying;
+	// The stand-in's record of the last one-shot clip, since nothing is heard.
 	public AudioClip lastOneShot;
 	public void Play () => isPlaying = true;
 	public void Stop () => isPlaying = false;
