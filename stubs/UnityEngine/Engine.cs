@@ -47,8 +47,10 @@ public class GameObject : Object {
 		return component;
 	}
 	public T GetComponent<T> () where T : Component => components.OfType<T> ().FirstOrDefault ();
-	public void SendMessage (string method, SendMessageOptions options) {
-		foreach (var script in components.OfType<MonoBehaviour> ().ToList ()) { script.Call (method); }
+	public void SendMessage (string method, SendMessageOptions options) => Send (method);
+	// Calls the named method on every script of the object.
+	internal void Send (string method, params object[] args) {
+		foreach (var script in components.OfType<MonoBehaviour> ().ToList ()) { script.Call (method, args); }
 	}
 	public static GameObject Find (string name) => Engine.objects.FirstOrDefault (o => o.name == name && !o.destroyed);
 }
@@ -209,8 +211,8 @@ public static class Engine {
 			}
 		}
 		foreach (var (a, b) in overlapping.Where (pair => !touching.Contains (pair)).ToList ()) {
-			foreach (var script in a.gameObject.components.OfType<MonoBehaviour> ().ToList ()) { script.Call ("OnTriggerEnter", b); }
-			foreach (var script in b.gameObject.components.OfType<MonoBehaviour> ().ToList ()) { script.Call ("OnTriggerEnter", a); }
+			a.gameObject.Send ("OnTriggerEnter", b);
+			b.gameObject.Send ("OnTriggerEnter", a);
 		}
 		touching = overlapping;
 		
