@@ -90,11 +90,9 @@ public class RoadBlock_Creator : MonoBehaviour {
 			if (Player.speed > 80 && Police_Block.police_block == false) {
 				var object_clone = Instantiate(@object[Random.Range (0, object_qty)]);
 				
-				var posit_x = transform.position.x;
-				object_clone.transform.position = new Vector3 (posit_x, object_clone.transform.position.y, object_clone.transform.position.z);
+				object_clone.transform.position = new Vector3 (transform.position.x, object_clone.transform.position.y, object_clone.transform.position.z);
 				
-				var posit_z = transform.position.z;
-				object_clone.transform.position = new Vector3 (object_clone.transform.position.x, object_clone.transform.position.y, posit_z);
+				object_clone.transform.position = new Vector3 (object_clone.transform.position.x, object_clone.transform.position.y, transform.position.z);
 			}
 		}
 	}
