@@ -23,8 +23,8 @@ public class RoadBlock_Moving : MonoBehaviour {
 		else {
 			right = false;
 			
-			var x_value2 = Random.Range (x_left, x_right);
-			obj.transform.localPosition = new Vector3 (x_value2, obj.transform.localPosition.y, obj.transform.localPosition.z);
+			var x_value = Random.Range (x_left, x_right);
+			obj.transform.localPosition = new Vector3 (x_value, obj.transform.localPosition.y, obj.transform.localPosition.z);
 		}
 	}
 	
