@@ -55,10 +55,7 @@ public class Police : MonoBehaviour {
 		}
 		
 		// Once 80 units behind the player the car is passed: score is spawned and the car removed.
-		if (transform.position.z >= player.transform.position.z - 80) {
-		
-		}
-		else {
+		if (transform.position.z < player.transform.position.z - 80) {
 			Instantiate (score);
 			Destroy (gameObject);
 		}

@@ -26,10 +26,7 @@ public class Police_Block : MonoBehaviour {
 		
 		if (player == null) { return; }
 		
-		if (transform.position.z >= player.transform.position.z - 120) {
-		
-		}
-		else {
+		if (transform.position.z < player.transform.position.z - 120) {
 			// Cleared when the player is 120 units past, allowing the next block.
 			police_block = false;
 			Destroy (gameObject);
